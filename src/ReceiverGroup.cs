@@ -1,0 +1,9 @@
+/// <summary>
+/// Byte-backed; Others is 0 and the default.
+/// </summary>
+public enum ReceiverGroup : byte
+{
+	Others,
+	All,
+	MasterClient
+}

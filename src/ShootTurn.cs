@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Serialized as ints; FirstPlayerTurn is 0 and the default.
+/// </summary>
+[Serializable]
+public enum ShootTurn
+{
+	FirstPlayerTurn,
+	SecondPlayerTurn
+}
