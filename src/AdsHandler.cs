@@ -81,7 +81,7 @@ public class AdsHandler : MonoBehaviour
 
     
     /// <summary>
-    /// On resume, shows the main-menu ad only on the local menu and only after ResetAdVariable has
+    /// On resume, shows the main-menu ad only on the main menu and only after ResetAdVariable has
     /// set both flags. The flag is cleared first so repeated resumes don't stack ads.
     /// </summary>
     private void OnApplicationPause(bool pauseStatus)
@@ -89,7 +89,7 @@ public class AdsHandler : MonoBehaviour
         Debug.Log("ApplocationPausecalled" + pauseStatus + "isreadyToShowAdd" + isReadyToShowAd + "ispurcahsePopup" + isPurchasePopUp);
         if (!pauseStatus && isReadyToShowAd&&isPurchasePopUp)
         {
-            if (GameManager.GetInstance().CurState == GameState.LocalMenu)
+            if (GameManager.GetInstance().CurState == GameState.MainMenu)
             {
                 isReadyToShowAd = false;
                 ChartboostMainMenuOverHome();

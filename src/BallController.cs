@@ -209,7 +209,7 @@ public class BallController : MonoBehaviour {
 	{
 		Debug.Log("SCORE INCREASE"+Score);
 		// Points go to the AI score only for AI balls in a two-player match against the computer.
-		if(!Constants.singlePlayer && gameObject.transform.parent.tag == "AIBalls" && GameManager.currentSecondPlayerType == SecondPlayerType.SINGLEPLAYER)
+		if(!Constants.singlePlayer && gameObject.transform.parent.tag == "AIBalls" && GameManager.currentSecondPlayerType == SecondPlayerType.AI)
 				{
 						
 						GameManager.GetInstance().UpdateAiScore(Score);
@@ -329,7 +329,7 @@ public class BallController : MonoBehaviour {
 		completedShootCount ++;
 		}
 	}
-	void SwitchTurn()
+	public static void SwitchTurn()
 	{
 		if(GameManager.GetInstance().CurrentTurn == ShootTurn.FirstPlayerTurn)
 		{
@@ -337,7 +337,7 @@ public class BallController : MonoBehaviour {
 			RPCHandler.instance.ChangeTurn();
 		}
 		
-		else if(!Constants.singlePlayer && GameManager.currentSecondPlayerType == SecondPlayerType.SINGLEPLAYER){
+		else if(!Constants.singlePlayer && GameManager.currentSecondPlayerType == SecondPlayerType.AI){
 			GameManager.GetInstance().CurrentTurn = ShootTurn.FirstPlayerTurn;
 		}
 		

@@ -27,7 +27,7 @@ public class BounceMe : MonoBehaviour {
 	GameObject ballType;
 	BallController ballController;
 	Vector3 worldAngle;
-	Manager mObject;
+	GameManager mObject;
 	void Start () {
 		ballType = null;
 		currentPickedBall = PickedBall.BALL1;

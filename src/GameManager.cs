@@ -402,7 +402,7 @@ public class GameManager : MonoBehaviour
     public void PurchaseNoAds()
     {
         Debug.LogError("PurchaseStart");
-        inAapPurchaseManager.Purchase("com.pritarix.freeshots3d.removeads");
+        inAapPurchaseManager.Purchase(Constants.REMOVE_ADS_ID);
     }
     #endregion
 

@@ -110,7 +110,7 @@ public class ScoreBoard
         set { scoreBoardUI = value; }
     }
     /// <summary>
-    /// Assignments are ignored outside NORMAL games. Any value below 3 starts the lives blink
+    /// Assignments are ignored outside ARCADE games. Any value below 3 starts the lives blink
     /// again.
     /// </summary>
     public int Lives
@@ -118,7 +118,7 @@ public class ScoreBoard
         get { return lives; }
         set
         {
-            if (GameManager.CurrentGameType == GameType.NORMAL)
+            if (GameManager.CurrentGameType == GameType.ARCADE)
             {
                 lives = value;
                 if (Lives < 3)

@@ -5,7 +5,7 @@ public class moveTarget : MonoBehaviour {
     float positionX;
     private Direction direction;
     private bool ismoveTarget;
-    private Manager managerScript;
+    private GameManager managerScript;
     private float basketMovementSpeed=0.1f;
     
 
