@@ -20,12 +20,14 @@ public static class Host
     }
 
     /// <summary>
-    /// Registers and loads the scene and runs its first frames.
+    /// Registers and loads the scene and runs its first frames; with NETWORK=off, on a device
+    /// started without a connection.
     /// </summary>
     public static void Start()
     {
         Screen.width = 1080;
         Screen.height = 1920;
+        if (Environment.GetEnvironmentVariable("NETWORK") == "off") Application.internetReachability = NetworkReachability.NotReachable;
         SceneManager.Register(Constants.MULTI_PLAYER_SCENE_NAME, SceneBuilder.Build);
         SceneManager.LoadScene(Constants.MULTI_PLAYER_SCENE_NAME);
         Engine.Run(0.1f);
@@ -141,7 +143,7 @@ public static class Host
 
     /// <summary>
     /// The game state, then what a player sees: each active text, each picture by its art's name,
-    /// the on-screen labels, and the buttons that can be pressed.
+    /// each muted sound source, the on-screen labels, and the buttons that can be pressed.
     /// </summary>
     static void Show()
     {
@@ -155,6 +157,8 @@ public static class Host
                 if (mesh.text != string.Empty) Console.WriteLine(go.name + ": " + mesh.text);
             foreach (var image in go.GetComponents<Image>())
                 if (image.enabled && image.sprite != null && image.color.a > 0) Console.WriteLine(go.name + ": [" + image.sprite.name + "]");
+            foreach (var audio in go.GetComponents<AudioSource>())
+                if (audio.mute) Console.WriteLine(go.name + ": (muted)");
         }
         foreach (var label in Engine.GuiLabels().Where(l => l != string.Empty)) Console.WriteLine("gui: " + label);
         Console.WriteLine("buttons: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.interactable && b.enabled).Select(b => b.name)));

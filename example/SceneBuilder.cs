@@ -51,7 +51,7 @@ public static class SceneBuilder
         var soundObject = Make("SoundManager");
         var soundManager = soundObject.AddComponent<SoundManager>();
         foreach (var source in new[] { "backgroundMusicSource", "clockAudioSource", "ballBounce_Source", "buttonClickSource" })
-            Set(soundManager, source, soundObject.AddComponent<AudioSource>());
+            Set(soundManager, source, Make(source, soundObject).AddComponent<AudioSource>()); // one object each, so "show" can name a muted one
         foreach (var clip in new[] { "buttonClick", "singlePlayerAudio", "multiPlayerAudio", "winningSound", "lossSound", "turnChangeSound", "buttonClickClip" })
             Set(soundManager, clip, new AudioClip { name = clip });
         soundManager.messageSounds = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
@@ -126,7 +126,6 @@ public static class SceneBuilder
 
         // Play screens: pause, game over, turn banner.
         var hud = Make("GamePlayHUD", canvas, ui: true);
-        hud.AddComponent<ScreenOrientationInGamePlay>();
         uiManager.pauseButton = MakeButton("Pause", hud, () => uiManager.PressPause());
         uiManager.pauseButton.gameObject.SetActive(false);
         uiManager.BackButton = MakeButton("BackToQuit", hud, () => uiManager.PressBackToQuit());
@@ -185,17 +184,19 @@ public static class SceneBuilder
             waitingController.Players[i] = MakeText("PlayerName" + (i + 1), waiting.gameObject);
         }
         waitingController.playersOriginalImage[1].gameObject.SetActive(false);
-        waitingController.backButton = MakeButton("CancelSearch", waiting.gameObject, () => uiManager.BackPressedOnPlayerSearchingScreen());
+        // As the scene's button: the search is cancelled, the waiting screen closes and the level selection is back.
+        waitingController.backButton = MakeButton("CancelSearch", waiting.gameObject, () => { uiManager.BackPressedOnPlayerSearchingScreen(); waiting.gameObject.SetActive(false); uiManager.OnPlayButton(); });
 
         // Arena carousel: five machines 72 degrees apart around the machine parent.
         var selection = Make("MachineSelection");
         var rotateMachine = selection.AddComponent<RotateMachine>();
-        rotateMachine.arenaSelectionText = MakeText("ArenaName", levelSelection);
+        rotateMachine.arenaSelectionText = MakeText("ArenaName", levelSelection, "Arena1");
         rotateMachine.machineParent = Make("Machines", selection);
         rotateMachine.machineParent.transform.localPosition = new Vector3(0, 0, -MachineRadius);
         rotateMachine.platform = Make("Platform", selection);
         rotateMachine.spotlight = Make("Spotlight", selection);
         rotateMachine.watchVideo = MakeButton("WatchVideo", levelSelection, () => uiManager.PressWatchVideos()).gameObject;
+        rotateMachine.watchVideo.SetActive(false); // the carousel starts on arena 1, always open
         MakeButton("ArenaLeft", levelSelection, () => rotateMachine.OnLeftButtonClicked());
         MakeButton("ArenaRight", levelSelection, () => rotateMachine.OnRightButtonClicked());
         rotateMachine.machineController = new MachineController[5];
@@ -206,6 +207,7 @@ public static class SceneBuilder
 
         // The user's balls, and the opponent's at the same places (only one side shows at a time).
         var userBalls = Make("UserBalls", null, false, "UserBalls");
+        userBalls.AddComponent<ScreenOrientationInGamePlay>(); // starts with play, after GameManager.Start set portrait
         var ai = rotateMachine.AI = Make("AI", null, false);
         var aiBalls = Make("AIBalls", ai, true, "AIBalls");
         var balls = new GameObject[3];
