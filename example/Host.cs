@@ -52,7 +52,7 @@ public static class Host
                 case "toggle": Active<Toggle>(words[1]).isOn = !Active<Toggle>(words[1]).isOn; break;
                 case "type": Active<InputField>(words[1]).text = string.Join(" ", words.Skip(2)); break;
                 case "swipe": Swipe(words[1]); break;
-                case "tap": Active<SwipeManager>("ArenaArea").OnPointerClick(new PointerEventData { position = Centre }); break;
+                case "tap": foreach (var trigger in ArenaArea()) trigger.OnPointerClick(new PointerEventData { position = Centre }); break;
                 case "shoot": Shoot(words[1], Number(words[2]), Number(words[3])); return true;
                 case "network": Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
                 case "background": Engine.Broadcast("OnApplicationPause", true); break;
@@ -95,7 +95,6 @@ public static class Host
     /// </summary>
     static void Swipe(string direction)
     {
-        var area = Active<SwipeManager>("ArenaArea");
         Vector2 move;
         switch (direction)
         {
@@ -105,8 +104,16 @@ public static class Host
             case "down": move = new Vector2(0, -300); break;
             default: throw new HostError("swipe left, right, up or down");
         }
-        area.OnBeginDrag(new PointerEventData { position = Centre });
-        area.OnEndDrag(new PointerEventData { position = Centre + move });
+        foreach (var trigger in ArenaArea()) trigger.OnBeginDrag(new PointerEventData { position = Centre });
+        foreach (var trigger in ArenaArea()) trigger.OnEndDrag(new PointerEventData { position = Centre + move });
+    }
+
+    /// <summary>
+    /// The pointer handlers of the arena area, each of which gets the touches there.
+    /// </summary>
+    static EventTrigger[] ArenaArea()
+    {
+        return Active<SwipeManager>("ArenaArea").gameObject.GetComponents<EventTrigger>();
     }
 
     /// <summary>

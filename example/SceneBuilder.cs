@@ -84,7 +84,9 @@ public static class SceneBuilder
         MakeButton("Arcade", levelSelection, () => uiManager.ArcadeModeSlected());
         MakeButton("TimeTrial", levelSelection, () => uiManager.TimeBasedModeSelected());
         MakeButton("Multiplayer", levelSelection, () => uiManager.MultiPlayerModeSelected());
-        Make("ArenaArea", levelSelection, ui: true).AddComponent<SwipeManager>();
+        var arenaArea = Make("ArenaArea", levelSelection, ui: true);
+        arenaArea.AddComponent<SwipeManager>();
+        arenaArea.AddComponent<EventTriggerExample>();
 
         var settings = Make("SettingsPopUp", canvas, false, ui: true);
         uiManager.settingsPopUp = settings;
@@ -255,7 +257,6 @@ public static class SceneBuilder
         network.AddComponent<RPCHandler>();
         network.AddComponent<NetworkManager>();
         Make("HUDFPS", canvas, ui: true).AddComponent<HUDFPS>();
-        Make("EventTrigger", canvas, ui: true).AddComponent<EventTriggerExample>();
     }
 
     #region Parts

@@ -228,17 +228,12 @@ public class SinglePlayerTests
         Assert.Equal("Portrait", Orientation());
         float CameraZ() => (float)Part(game, "Main Camera").transform.position.z;
         Assert.Equal(7.65f, CameraZ(), 3);
-        string played = game.Run("click Play", "click TimeTrial", "tap", "wait 1", "show");
+        string played = game.Run("click Play", "click TimeTrial", "swipe up", "tap", "wait 1", "show");
         Assert.Equal(7f, CameraZ(), 3);
         Assert.DoesNotContain("Arena2Lock", played); // the level announced: only the chosen arena stays
         Assert.Equal(stretch, (float)Part(game, "Floor").transform.localScale.x, 3);
         Assert.Equal("LandscapeLeft", Orientation());
 
-        dynamic trigger = Part(game, "EventTrigger", "EventTriggerExample"); // no host command reaches it
-        trigger.OnBeginDrag(null);
-        trigger.OnPointerClick(null);
-        trigger.OnEndDrag(null);
-        trigger.OnPointerClick(null);
         Assert.Contains("OnBeginDrag called.", game.Log);
         Assert.Contains("OnEndDrag called.", game.Log);
         Assert.Single(Regex.Matches(game.Log, "OnPointerClick called."));
