@@ -248,18 +248,11 @@ public static class PhotonNetwork
     }
 
     /// <summary>
-    /// Calls the method of that name (any access) on every active MonoBehaviour that has one.
+    /// Sends a callback, as a Unity message, to every active MonoBehaviour that has it.
     /// </summary>
-    internal static void SendMessageToAll(string methodName, params object[] args)
+    internal static void SendMessageToAll(string methodName, object value = null)
     {
-        foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
-        {
-            if (behaviour == null)
-                continue;
-            MethodInfo method = FindMethod(behaviour.GetType(), methodName, false);
-            if (method != null)
-                Call(behaviour, method, args);
-        }
+        Engine.Broadcast(methodName, value);
     }
 
     /// <summary>
@@ -276,7 +269,7 @@ public static class PhotonNetwork
             {
                 if (behaviour == null || behaviour.gameObject != view.gameObject)
                     continue;
-                MethodInfo method = FindMethod(behaviour.GetType(), methodName, true);
+                MethodInfo method = FindRpc(behaviour.GetType(), methodName);
                 if (method == null)
                     continue;
                 found = true;
@@ -290,31 +283,15 @@ public static class PhotonNetwork
     /// <summary>Text of RPC arguments, vectors as Unity prints them: "(12.0, 300.0) 1".</summary>
     internal static string FormatArgs(object[] args)
     {
-        return string.Concat(args.Select(a => " " + FormatArg(a)));
+        return string.Concat(args.Select(a => " " + (a == null ? "null" : Convert.ToString(a, CultureInfo.InvariantCulture))));
     }
 
-    private static string FormatArg(object arg)
-    {
-        CultureInfo inv = CultureInfo.InvariantCulture;
-        if (arg is Vector2)
-        {
-            Vector2 v = (Vector2)arg;
-            return "(" + v.x.ToString("F1", inv) + ", " + v.y.ToString("F1", inv) + ")";
-        }
-        if (arg is Vector3)
-        {
-            Vector3 v = (Vector3)arg;
-            return "(" + v.x.ToString("F1", inv) + ", " + v.y.ToString("F1", inv) + ", " + v.z.ToString("F1", inv) + ")";
-        }
-        return arg == null ? "null" : Convert.ToString(arg, inv);
-    }
-
-    private static MethodInfo FindMethod(Type type, string methodName, bool rpcOnly)
+    private static MethodInfo FindRpc(Type type, string methodName)
     {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
         {
-            MethodInfo method = t.GetMethods(flags).FirstOrDefault(m => m.Name == methodName && (!rpcOnly || m.IsDefined(typeof(PunRPC), true)));
+            MethodInfo method = t.GetMethods(flags).FirstOrDefault(m => m.Name == methodName && m.IsDefined(typeof(PunRPC), true));
             if (method != null)
                 return method;
         }
