@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Multiplayer panel: counts down each turn and hands the turn on when the time is up.
+/// Multiplayer panel: counts down each turn and hands the turn on when the time is up. The
+/// countdown holds while the turn banner shows (BUFFER_TIME_START) and once play has ended.
 /// </summary>
 public class MultiplayerGamePlayUI : MonoBehaviour
 {
@@ -33,6 +34,10 @@ public class MultiplayerGamePlayUI : MonoBehaviour
 
     void CountDown()
     {
+        if (Constants.BUFFER_TIME_START || GameManager.GetInstance().CurState != GameState.GamePlay)
+        {
+            return;
+        }
         timeLeft--;
         SoundManager.instance.PlayClockSoundForMultiPlayer();
         turnTimeText.text = timeLeft.ToString();

@@ -105,13 +105,18 @@ public class MultiplayerTests
             string theirs = game.Run("wait 2", "opponent shoot 0 300 1", "wait 3", "opponent score 10", "wait 0.1", "show");
             Assert.Equal(hits + 1, Regex.Matches(game.Log, "SCORE INCREASE").Count);
             Assert.Contains("MultiOpponentScore:  10", theirs);
+            // The opponent ends its turn in the last 2.5 s of this device's countdown: that
+            // countdown must not run on and end the player's new turn.
+            Assert.Contains("TurnTime: 2", game.Run("wait 4", "show"));
             Assert.Contains("TurnName: [Your Turn]", game.Run("opponent turn", "wait 0.1", "show"));
             string mine = game.Run("wait 2.5", "shoot Ball2 0 300", "wait 4", "show");
             Assert.Contains("photon: sent ReceiveShot (0.0, 300.0) 1", mine);
             Assert.Contains("photon: sent ReceiveScore 10", mine);
             Assert.Contains("MultiScore:  10", mine);
-            Assert.Contains("photon: sent ReceiveTurn", game.Run("wait 7"));
+            Assert.Contains("photon: sent ReceiveTurn", game.Run("wait 10"));
             string left = game.Run("opponent leave", "wait 0.1", "show");
+            Assert.Contains("TurnTime: 9", left);
+            Assert.Contains("TurnTime: 9", game.Run("wait 3", "show"));   // stands behind the game over screen
             Assert.Contains("GameOverHeading: [You Win]", left);
             Assert.Contains("BestScoreLabel: Bob Score", left);
             Assert.Contains("BestScore: LEFT", left);
