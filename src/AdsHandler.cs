@@ -559,7 +559,7 @@ public class AdsHandler : MonoBehaviour
                 resultCallback = HandleShowResult
             };
 
-            Advertisement.Show("rewardedVideoZone", options);
+            Advertisement.Show("rewardedVideo", options);
         }
     }
 

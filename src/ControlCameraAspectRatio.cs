@@ -12,7 +12,7 @@ public class ControlCameraAspectRatio : MonoBehaviour {
 		float ratio = 0.75f;
 		
 		// determine the game window's current aspect ratio
-		float windowaspect = (float)Screen.height / (float)Screen.width;
+		float windowaspect = (float)Screen.width / (float)Screen.height;
 		
 		// current viewport height should be scaled by this amount
 		float normalizedheight = windowaspect / ratio;
@@ -25,8 +25,8 @@ public class ControlCameraAspectRatio : MonoBehaviour {
 		{
 			Rect rect = camera.rect;
 			
-			rect.width = normalizedheight;
-			rect.height = 1f;
+			rect.width = 1f;
+			rect.height = normalizedheight;
 			
 			rect.x = 0;
 			rect.y = (1f - normalizedheight) / 2f;
@@ -35,7 +35,7 @@ public class ControlCameraAspectRatio : MonoBehaviour {
 		}
 		else // add pillarbox
 		{
-			// On a 1080x1920 portrait screen, windowaspect is 1.778 and normalizedheight is 2.37.
+			// On a 1920x1080 landscape screen, windowaspect is 1.778 and normalizedheight is 2.37.
 			// This branch then sets width to 0.42 and x to 0.29.
 			float scalewidth = 1f / normalizedheight;
 			

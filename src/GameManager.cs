@@ -461,7 +461,7 @@ public class GameManager : MonoBehaviour
             if (Constants.SECOND_PLAYER_IMAGE_INDEX < 2)
             {
                 //Show image from randon using image index.
-                Constants.secondPlayerName = RandomAIName[UnityEngine.Random.Range(24, RandomAIName.Length - 1)];
+                Constants.secondPlayerName = RandomAIName[UnityEngine.Random.Range(24, RandomAIName.Length)];
             }
             else
             {

@@ -37,15 +37,12 @@ public class PlayerInfo : MonoBehaviour
         }
         playerName.text = PreferenceManager.PlayerName;
         inputField.text = PreferenceManager.PlayerName;
-        // A listener is added on every enable and never removed, so after three enables each
-        // keystroke runs the check three times.
-        inputField.onValueChanged.AddListener((a) =>
-        {
-            ValueChangeCheck();
-        });
+        // Removed first, so the check is added once however often the form is enabled.
+        inputField.onValueChanged.RemoveListener(ValueChangeCheck);
+        inputField.onValueChanged.AddListener(ValueChangeCheck);
     }
 
-    private void ValueChangeCheck()
+    private void ValueChangeCheck(string text)
     {
         if (imageIndex != -1)
         {
@@ -78,9 +75,8 @@ public class PlayerInfo : MonoBehaviour
 
     public void InformationFilled()
     {
-        // The early return needs both no avatar and a name of exactly one space; an empty name
-        // with an avatar still gets saved.
-        if (imageIndex == -1 && playerName.text == " ")
+        // Nothing is saved without both an avatar and a name.
+        if (imageIndex == -1 || playerName.text.Trim() == string.Empty)
         {
             return;
         }

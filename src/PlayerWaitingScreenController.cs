@@ -25,7 +25,7 @@ public class PlayerWaitingScreenController : MonoBehaviour
         UIManager.onBackPressed += SettingsAfterBackPressedOnSearchingScreen;
     }
 
-    private void OnDisable()
+    private void OnDestroy()
     {
         UIManager.onRestartPressed -= SettingsAfterRestartGame;
         UIManager.onBackPressed -= SettingsAfterBackPressedOnSearchingScreen;

@@ -164,7 +164,7 @@ public class RotateMachine : MonoBehaviour
     {
         if (!Constants.singlePlayer)
         {
-            MachinecontrollerAI = GameObject.Find("MachineSelection").GetComponent<RotateMachine>().machineController[index];
+            MachinecontrollerAI = GameObject.Find("MachineSelection").GetComponent<RotateMachine>().machineController[indexToAITheme];
         }
     }
 

@@ -17,7 +17,7 @@ public class ScoreBoardManager : MonoBehaviour
         GameManager.OnGameOver += SettingsAfterGameOver;
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         GameManager.OnGameOver -= SettingsAfterGameOver;
     }

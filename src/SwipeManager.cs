@@ -86,8 +86,9 @@ public class SwipeManager : EventTrigger
             return;
         }
         // Once normalized, a swipe counts as vertical when |x| < 0.5, within about 30 degrees of
-        // the axis, and the same for horizontal. Diagonals in between keep the previous direction.
+        // the axis, and the same for horizontal. Diagonals in between give no direction.
         currentSwipe.Normalize();
+        swipeDirection = Swipe.None;
         if (currentSwipe.y > 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
         {
             swipeDirection = Swipe.Up;

@@ -296,8 +296,8 @@ public class TutorialController : MonoBehaviour {
 	void ShowAllballs()
 	{
 		// Positions are saved before the balls are moved to z 1.7, so Update can glide them back.
-		intitialPostionball1=balls[0].transform.position;
-	    intitialPostionball2=balls[2].transform.position;
+		intitialPostionball1=balls[0].transform.localPosition;
+	    intitialPostionball2=balls[2].transform.localPosition;
 		for(int i=0;i<balls.Length;i++)
 			if(i==0|| i==2)
 			{

@@ -25,8 +25,11 @@ public class moveTarget : MonoBehaviour {
     {
         transform.position = new Vector3(positionX, this.transform.position.y, this.transform.position.z);
     }
-    void Update2()
+    void Update()
     {
+        // There is no scoreboard until a game is chosen.
+        if (GameManager.GetInstance().scoreBoard == null)
+            return;
         if (ismoveTarget)
             transform.position = new Vector3(Mathf.PingPong(Time.time * basketMovementSpeed, 0.6f) - 0.3f, this.transform.position.y, this.transform.position.z);
 

@@ -81,7 +81,7 @@ public class MultiplayerTests
             over += game.Run(TwoSalvos.Append("wait 19.7").ToArray());
         over += game.Run("wait 1", "show");
         Assert.Contains("state: GameOver", over);
-        foreach (var row in new[] { "PlayerTurn1: 60", "PlayerTurn2: 90", "PlayerTurn3: 60", "PlayerTurn4: 90", "PlayerTurn5: 60", "GameOverScore: 360" })
+        foreach (var row in new[] { "PlayerTurn1: 60", "PlayerTurn2: 90", "PlayerTurn3: 60", "PlayerTurn4: 30", "PlayerTurn5: 40", "GameOverScore: 280" }) // past 200 points the hoop moves
             Assert.Contains(row, over);
         int opponent = int.Parse(Regex.Match(over, @"BestScore: (\d+)").Groups[1].Value);
         Assert.InRange(opponent, 10, 350);   // the computer scores, and less than the player here

@@ -72,6 +72,12 @@ public class SinglePlayerTests
         Assert.DoesNotContain("WatchVideo", one);
         Assert.Contains("WatchVideo", Expect(game, "ArenaName: Arena2", "swipe left", "wait 2"));
         Assert.Equal(72f, Angle(game), 1);
+        var engine = ((object)Part(game, "Canvas")).GetType().Assembly;
+        dynamic area = Part(game, "ArenaArea", "SwipeManager"), from = engine.CreateInstance("UnityEngine.EventSystems.PointerEventData"), to = engine.CreateInstance("UnityEngine.EventSystems.PointerEventData");
+        to.position = (dynamic)System.Activator.CreateInstance(engine.GetType("UnityEngine.Vector2"), 300f, 300f);
+        area.OnBeginDrag(from);
+        area.OnEndDrag(to);
+        Expect(game, "ArenaName: Arena2", "wait 2"); // a diagonal drag turns nothing
         Expect(game, "ArenaName: Arena3", "click ArenaRight", "wait 2");
         Assert.Null(Part(game, "Spotlight"));
         string round = Expect(game, "ArenaName: Arena1", "click ArenaRight", "wait 2", "click ArenaRight", "wait 2", "click ArenaRight", "wait 2");
@@ -191,6 +197,11 @@ public class SinglePlayerTests
         game.Run(Miss, "wait 4");
         Assert.Null(Part(game, "Fire"));
         Expect(game, "SingleScore:  90", Hit, "wait 4");
+        float HoopX() => (float)Part(game, "Basket").transform.position.x;
+        for (int i = 0; i < 10; i++) game.Run(Hit, "wait 4");
+        float hoop = HoopX();
+        Expect(game, "SingleScore:  210", "wait 1");
+        Assert.NotEqual(hoop, HoopX(), 2); // past 200 points the hoop moves
     }
 
     [Fact]
@@ -223,7 +234,7 @@ public class SinglePlayerTests
         Assert.Equal(stretch, (float)Part(game, "Background").transform.localScale.x, 3);
         Assert.Equal(1f, (float)Part(game, "Floor").transform.localScale.x);
         dynamic rect = Part(game, "BackgroundCamera", "UnityEngine.Camera").rect;
-        Assert.Equal((0.2890625f, 0.421875f), ((float)rect.x, (float)rect.width)); // pillarbox
+        Assert.Equal((0.125f, 0.75f), ((float)rect.y, (float)rect.height)); // letterbox
         string Orientation() => Static(game, "UnityEngine.Screen", "orientation").ToString();
         Assert.Equal("Portrait", Orientation());
         float CameraZ() => (float)Part(game, "Main Camera").transform.position.z;
@@ -243,7 +254,7 @@ public class SinglePlayerTests
         game.Call("UnityEngine.SceneManagement.SceneManager", "LoadScene", "Multiplayerscene");
         game.Run("wait 0.1");
         rect = Part(game, "BackgroundCamera", "UnityEngine.Camera").rect;
-        Assert.Equal((0.125f, 0.75f), ((float)rect.y, (float)rect.width)); // letterbox
+        Assert.Equal((0.2890625f, 0.421875f), ((float)rect.x, (float)rect.width)); // pillarbox
     }
 
     // Runs the commands, then "show"; asserts that the answer holds the text and returns it.
