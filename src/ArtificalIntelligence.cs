@@ -75,13 +75,13 @@ public class ArtificalIntelligence
 	void SetEnumForBall (String tag)
 	{
 		switch (tag) {
-		case "AIBall1":
+		case Constants.AI_BALL1_TAG:
 			BounceMe.currentPickedBallAI = PickedBall.BALL1;
 			break;
-		case "AIBall2":
+		case Constants.AI_BALL2_TAG:
 			BounceMe.currentPickedBallAI = PickedBall.BALL2;
 			break;
-		case "AIBall3":
+		case Constants.AI_BALL3_TAG:
 			BounceMe.currentPickedBallAI = PickedBall.BALL3;
 			break;
 		default:
@@ -115,7 +115,7 @@ public class ArtificalIntelligence
 			return ballAI1;
         
 		}
-		return GameObject.FindWithTag ("Ball1");
+		return GameObject.FindWithTag (Constants.BALL1_TAG);
 	}
 	
 	/// <summary>
@@ -129,20 +129,20 @@ public class ArtificalIntelligence
 		SetDifficultyOfAI ();
 		Vector2 dir;
 		switch (ballType.tag) {
-		case "AIBall1":
+		case Constants.AI_BALL1_TAG:
 			int index = 0;
 			var position = new Vector3(randomLowerValues[0, index], 261);
 			dir = new Vector2 (position.x + OFFSET_IN_X, position.y);
 			dir.x *=(float)Screen.width / (float)Screen.height / 0.6666667f;
 			return dir;
-		case "AIBall2":
+		case Constants.AI_BALL2_TAG:
 			index = 1;
 			position = new Vector3(randomLowerValues[0, index], 261);
 			dir = new Vector2 (position.x + OFFSET_IN_X, position.y);
 			dir.x *=(float)Screen.width / (float)Screen.height / 0.6666667f;
 			return dir;
               
-		case "AIBall3":
+		case Constants.AI_BALL3_TAG:
 			index = 2;
 			position = new Vector3(randomLowerValues[0, index], 261);
 			dir = new Vector2 (position.x + OFFSET_IN_X, position.y);

@@ -46,7 +46,7 @@ public class BallController : MonoBehaviour {
 		BackBall = true;
 		fireFinal = gameObject.GetComponentInChildren<ParticleSystem>().gameObject;
 		// Each ball instantiates its own hit particle once and reuses it for every hit.
-		particlePrefab= GameObject.Instantiate(Resources.Load("Prefabs/ParticlePrefab")) as GameObject;
+		particlePrefab= GameObject.Instantiate(Resources.Load(Constants.PARTICLE_PATH)) as GameObject;
 		slowMotionClip = Camera.main.GetComponent<Animation>();
 
 		managerScript=FindObjectOfType<GameManager>();
@@ -94,7 +94,7 @@ public class BallController : MonoBehaviour {
 		{
 			count = 0;
 
-			if (gameObject.transform.parent.tag == "UserBalls")
+			if (gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG)
 			{
 				countForLives--;
 				// Keeps Lives from going below zero.
@@ -121,14 +121,14 @@ public class BallController : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider coll){
-		if(coll.transform.tag == "LifeDudctionCollider" && GameManager.CurrentGameType == GameType.ARCADE && !hitTarget)
+		if(coll.transform.tag == Constants.LIFE_DETECTION_COLLIDER_TAG && GameManager.CurrentGameType == GameType.ARCADE && !hitTarget)
 		{
 			Arcade();
 			isToDecrementLive = true;
 		}
 		// shouldTrigger limits each shot to one scoring hit. It and the collider radius are
 		// restored when the ball returns.
-		if (coll.transform.tag=="Target" && shouldTrigger )
+		if (coll.transform.tag==Constants.BALL_PORT_TARGET_TAG && shouldTrigger )
 		{
 			GetComponent<SphereCollider>().radius = 0.07f;
 			if(!PreferenceManager.IsGameInMuteMode){
@@ -157,7 +157,7 @@ public class BallController : MonoBehaviour {
 					// arcade branch below adds to it regardless.
 					if(Constants.singlePlayer)
 						PreferenceManager.TotalDunks ++;
-					if(gameObject.transform.parent.tag == "UserBalls")
+					if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG)
 					{
 					managerScript.SetActiveBonusStickerScaleAnimation();
 					managerScript.SetActiveBonusAnimation(true, "+20", "+2 Sec", true);
@@ -166,7 +166,7 @@ public class BallController : MonoBehaviour {
 				else
 				{
 					IncreaseScore(10);
-					if(gameObject.transform.parent.tag == "UserBalls")
+					if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG)
 					{
 						managerScript.SetActiveBonusAnimation(false, "+10", "+1", false);
 					}
@@ -182,7 +182,7 @@ public class BallController : MonoBehaviour {
 						IncreaseScore(20);
 						PreferenceManager.TotalDunks++;
 						IncreaseDunks();
-						if(gameObject.transform.parent.tag == "UserBalls")								
+						if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG)								
 						{	
 							managerScript.SetActiveBonusAnimation(true, "+20", "+1", false);
 							managerScript.SetActiveBonusStickerScaleAnimation();
@@ -191,7 +191,7 @@ public class BallController : MonoBehaviour {
 					else
 					{
 						IncreaseScore(10);
-						if(gameObject.transform.parent.tag == "UserBalls")
+						if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG)
 						{
 							managerScript.SetActiveBonusAnimation(false, "+10", "+1", false);
 						}
@@ -199,7 +199,7 @@ public class BallController : MonoBehaviour {
 					}
 				}
 			}
-			if (gameObject.transform.parent.tag == "UserBalls")
+			if (gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG)
 			{
 				managerScript.SetActiveBonusTextAnimation();
 			}
@@ -209,13 +209,13 @@ public class BallController : MonoBehaviour {
 	{
 		Debug.Log("SCORE INCREASE"+Score);
 		// Points go to the AI score only for AI balls in a two-player match against the computer.
-		if(!Constants.singlePlayer && gameObject.transform.parent.tag == "AIBalls" && GameManager.currentSecondPlayerType == SecondPlayerType.AI)
+		if(!Constants.singlePlayer && gameObject.transform.parent.tag == Constants.AI_BALLS_PARENT_TAG && GameManager.currentSecondPlayerType == SecondPlayerType.AI)
 				{
 						
 						GameManager.GetInstance().UpdateAiScore(Score);
 				}
 		// Points count only for user balls, and only while the state is GamePlay.
-		if(gameObject.transform.parent.tag == "UserBalls" && GameManager.GetInstance().CurState == GameState.GamePlay)
+		if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG && GameManager.GetInstance().CurState == GameState.GamePlay)
 		{
 			GameManager.GetInstance().scoreBoard.Score += Score;
 			if(!Constants.singlePlayer)
@@ -235,7 +235,7 @@ public class BallController : MonoBehaviour {
 	}
 
 	void IncreaseDunks(){
-		if(gameObject.transform.parent.tag == "UserBalls" && GameManager.GetInstance().CurState == GameState.GamePlay ){
+		if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG && GameManager.GetInstance().CurState == GameState.GamePlay ){
 			GameManager.GetInstance().scoreBoard.Dunks ++;
 		}
 
@@ -384,10 +384,10 @@ public class BallController : MonoBehaviour {
 		}
 		if(GameManager.CurrentGameType == GameType.TIME_TRIAL)
 		{
-			if(gameObject.transform.parent.tag == "UserBalls" && managerScript.scoreBoard.Time < 3){
+			if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG && managerScript.scoreBoard.Time < 3){
 			ballCount = 0;}
 		}else{
-			if(gameObject.transform.parent.tag == "UserBalls" && managerScript.scoreBoard.Lives == 1 && countForLives == 1){
+			if(gameObject.transform.parent.tag == Constants.BALLS_PARENT_TAG && managerScript.scoreBoard.Lives == 1 && countForLives == 1){
 				ballCount = 0;
 			}
 		

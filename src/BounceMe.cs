@@ -60,7 +60,7 @@ public class BounceMe : MonoBehaviour {
 
 	void OnMouseDown(){
 		// Only balls tagged Ball1 to Ball3 start a drag.
-		if(this.gameObject.tag == "Ball1" || this.gameObject.tag == "Ball2" || this.gameObject.tag == "Ball3" ){
+		if(this.gameObject.tag == Constants.BALL1_TAG || this.gameObject.tag == Constants.BALL2_TAG || this.gameObject.tag == Constants.BALL3_TAG ){
 		if(!UIManager.Instance.isBackMultiplayer){
 		startPos = touchStart = Input.mousePosition;
 		touchStartY = touchStart.y;
@@ -79,13 +79,13 @@ public class BounceMe : MonoBehaviour {
 	}
 	void SetEnumForBall(string tag){
 		switch(tag){
-			case "Ball1":
+			case Constants.BALL1_TAG:
 			currentPickedBall = PickedBall.BALL1;
 			break;
-			case "Ball2":
+			case Constants.BALL2_TAG:
 			currentPickedBall = PickedBall.BALL2;
 			break;
-			case "Ball3":
+			case Constants.BALL3_TAG:
 			currentPickedBall = PickedBall.BALL3;
 			break;
 		}
@@ -105,14 +105,14 @@ public class BounceMe : MonoBehaviour {
 			// Only upward swipes of more than 1 px, made outside the buffer time and during
 			// GamePlay, produce a shot.
 			if(direction > 1.0f ){	
-				if(this.gameObject.tag == "Ball1" || this.gameObject.tag == "Ball2" || this.gameObject.tag == "Ball3" ){
+				if(this.gameObject.tag == Constants.BALL1_TAG || this.gameObject.tag == Constants.BALL2_TAG || this.gameObject.tag == Constants.BALL3_TAG ){
 					if(!Constants.BUFFER_TIME_START && GameManager.GetInstance().CurState == GameState.GamePlay ){
 						if(PreferenceManager.IsTutorialComplete || Constants.canUserInterectInTutorial){
 					if(!PreferenceManager.IsTutorialComplete)
 					{
 						// During the tutorial, the left and right ball steps accept only Ball1 and
 						// Ball3 respectively. Other steps accept any ball.
-						if((TutorialController.tutorialCurrentlyState == TutorialController.TutorialState.PlayLeftBall && gameObject.tag == "Ball1" || TutorialController.tutorialCurrentlyState == TutorialController.TutorialState.PlayRightBall && gameObject.tag == "Ball3"))
+						if((TutorialController.tutorialCurrentlyState == TutorialController.TutorialState.PlayLeftBall && gameObject.tag == Constants.BALL1_TAG || TutorialController.tutorialCurrentlyState == TutorialController.TutorialState.PlayRightBall && gameObject.tag == Constants.BALL3_TAG))
 						{
 							GameManager.GetInstance().SetActiveArrow();
 

@@ -151,7 +151,7 @@ public class RotateMachine : MonoBehaviour
         GameManager.CurSelectedTheme = (GameThemes)index;
         // This always reads machines from the object named "MachineSelection", even when this
         // component is on another carousel such as the AI one.
-        firstUserMachine = GameObject.Find("MachineSelection").GetComponent<RotateMachine>().machineController[index];
+        firstUserMachine = GameObject.Find(Constants.MACHINES_PARENT_NAME_IN_HIERARCHY).GetComponent<RotateMachine>().machineController[index];
         // Assumes each machine's first child has a first child, the basket, which is put back to
         // its default spot.
         firstUserMachine.Machine.transform.GetChild(0).transform.GetChild(0).transform.localPosition = Constants.BASKET_DEFALUT_POSITION;
@@ -164,7 +164,7 @@ public class RotateMachine : MonoBehaviour
     {
         if (!Constants.singlePlayer)
         {
-            MachinecontrollerAI = GameObject.Find("MachineSelection").GetComponent<RotateMachine>().machineController[indexToAITheme];
+            MachinecontrollerAI = GameObject.Find(Constants.MACHINES_PARENT_NAME_IN_HIERARCHY).GetComponent<RotateMachine>().machineController[indexToAITheme];
         }
     }
 
@@ -191,7 +191,7 @@ public class RotateMachine : MonoBehaviour
         }
         // The player carousel shows the chosen machine; any other carousel shows the AI machine,
         // and only in multiplayer.
-        if (this.gameObject.name == "MachineSelection")
+        if (this.gameObject.name == Constants.MACHINES_PARENT_NAME_IN_HIERARCHY)
             firstUserMachine.Machine.SetActive(true);
 
         else
@@ -268,9 +268,9 @@ public class RotateMachine : MonoBehaviour
     {
         for (int i = 0; i < 5; i++)
         {
-            if (this.gameObject.name == "MachineSelection")
+            if (this.gameObject.name == Constants.MACHINES_PARENT_NAME_IN_HIERARCHY)
             {
-                GameObject.Find("MachineSelection").GetComponent<RotateMachine>().machineController[i].Machine.transform.GetChild(1).GetComponent<LockManager>().CheckForLockStatus(i);
+                GameObject.Find(Constants.MACHINES_PARENT_NAME_IN_HIERARCHY).GetComponent<RotateMachine>().machineController[i].Machine.transform.GetChild(1).GetComponent<LockManager>().CheckForLockStatus(i);
             }
         }
         // The global lock flag is set from machine 0, which matches the carousel's starting
@@ -282,9 +282,9 @@ public class RotateMachine : MonoBehaviour
     {
         for (int i = 0; i < 5; i++)
         {
-            if (this.gameObject.name == "MachineSelection")
+            if (this.gameObject.name == Constants.MACHINES_PARENT_NAME_IN_HIERARCHY)
             {
-                GameObject.Find("MachineSelection").GetComponent<RotateMachine>().machineController[i].Machine.transform.GetChild(1).GetComponent<LockManager>().enabled = true;
+                GameObject.Find(Constants.MACHINES_PARENT_NAME_IN_HIERARCHY).GetComponent<RotateMachine>().machineController[i].Machine.transform.GetChild(1).GetComponent<LockManager>().enabled = true;
             }
         }
     }
