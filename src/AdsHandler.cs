@@ -223,7 +223,7 @@ public class AdsHandler : MonoBehaviour
             }
         }
         else {
-            PopUpController.instance.ShowPopUpmessage("No internet connection", MessageButtonType.Retry, (buttonType) =>
+            PopUpController.instance.ShowPopUpmessage(Constants.NO_INTERNET_CONNECTION, MessageButtonType.Retry, (buttonType) =>
             {
                 switch(buttonType)
                 {
@@ -505,7 +505,7 @@ public class AdsHandler : MonoBehaviour
             }
         } else
         {
-            PopUpController.instance.ShowPopUpmessage("No internet connection", MessageButtonType.Retry, (buttonType) =>
+            PopUpController.instance.ShowPopUpmessage(Constants.NO_INTERNET_CONNECTION, MessageButtonType.Retry, (buttonType) =>
             {
                 switch (buttonType)
                 {

@@ -326,16 +326,16 @@ public class GameManager : MonoBehaviour
             if (CurrentGameType == GameType.TIME_TRIAL && PreferenceManager.PlayedFirstTimeSinglePlayer
             && PreferenceManager.IsTutorialComplete)
             {
-                PopUpController.instance.ShowPopUpmessage("You got 40 seconds! Make as many shots as possible to earn quick dunks. ",
-                MessageButtonType.Ok, PlaySinglePlayerForFirstTime, "TimeTrail");
+                PopUpController.instance.ShowPopUpmessage(Constants.TARGET_FOR_TIMETRAIL,
+                MessageButtonType.Ok, PlaySinglePlayerForFirstTime, Constants.TIME_TRAIL);
                 PreferenceManager.PlayedFirstTimeSinglePlayer = false;
             }
             else if (CurrentGameType == GameType.ARCADE && PreferenceManager.PlayedFirstTimeSinglePlayerArcade
             && PreferenceManager.IsTutorialComplete)
             {
                 PreferenceManager.PlayedFirstTimeSinglePlayerArcade = false;
-                PopUpController.instance.ShowPopUpmessage("You got 3 Lives! Make every shot count, and try not to miss any.",
-                MessageButtonType.Ok, PlaySinglePlayerForFirstTime, "Arcade");
+                PopUpController.instance.ShowPopUpmessage(Constants.TARGET_FOR_ARCADE,
+                MessageButtonType.Ok, PlaySinglePlayerForFirstTime, Constants.ARCADE);
             }
             else
             {
@@ -478,7 +478,7 @@ public class GameManager : MonoBehaviour
                 // These casts assume the remote player set int values under "themeIndex" and
                 // "avtarIndex" in its custom properties. A missing key or a different type fails
                 // here, before the opponent's name is set.
-                OnChangeTheme((int)player.customProperties["themeIndex"]);//change game theme                
+                OnChangeTheme((int)player.customProperties[Constants.THEME_INDEX]);//change game theme                
             }
 
             Constants.secondPlayerName = player.name;
@@ -494,7 +494,7 @@ public class GameManager : MonoBehaviour
             {
                 currentTurn = ShootTurn.FirstPlayerTurn;
             }
-            Constants.SECOND_PLAYER_IMAGE_INDEX = (int)player.customProperties["avtarIndex"];
+            Constants.SECOND_PLAYER_IMAGE_INDEX = (int)player.customProperties[Constants.AVATAR_INDEX];
             playerWaitingScreenController.SetPlayerName(player.name, 1, Constants.SECOND_PLAYER_IMAGE_INDEX);
         }
         SetActiveScoreBoard();
@@ -742,7 +742,7 @@ public class GameManager : MonoBehaviour
     public void ShowNoInternetConnection()
     {
         playerWaitingScreenController.StopSearchingPlayer();
-        PopUpController.instance.ShowPopUpmessage("No internet connection", MessageButtonType.Retry, NointernetConnectionInMultiplayer, string.Empty);
+        PopUpController.instance.ShowPopUpmessage(Constants.NO_INTERNET_CONNECTION, MessageButtonType.Retry, NointernetConnectionInMultiplayer, string.Empty);
     }
 
     public void NointernetConnectionInMultiplayer(PressedButtonType buttonType)

@@ -74,21 +74,21 @@ public class PopUpController : MonoBehaviour
     {
         switch (headerType)
         {
-            case "Unlock Theme":
+            case Constants.UNLOCK_THEME_HEADING:
                 header.sprite = unlockThemeSprite;
                 ChangeAlphaOfImage(header, 1f);
                 break;
-            case "Arcade":
+            case Constants.ARCADE:
                 header.sprite = arcade;
                 ChangeAlphaOfImage(header, 1f);
 
                 break;
-            case "TimeTrail":
+            case Constants.TIME_TRAIL:
                 header.sprite = timeTrail;
                 ChangeAlphaOfImage(header, 1f);
 
                 break;
-            case "SkipTutorial":
+            case Constants.SKIP_TUTORIAL:
                 header.sprite = skipTutorial;
                 ChangeAlphaOfImage(header, 1f);
 

@@ -141,7 +141,7 @@ public class TutorialController : MonoBehaviour {
 		if (count == 3) {
 			skipButton.SetActive(true);
 			skip.enabled=true;
-			PopUpController.instance.ShowPopUpmessage(skipTutorialMessage,MessageButtonType.Ok,PopUpCallBack, "SkipTutorial");
+			PopUpController.instance.ShowPopUpmessage(skipTutorialMessage,MessageButtonType.Ok,PopUpCallBack, Constants.SKIP_TUTORIAL);
 		}
 		else 
 		PopUpController.instance.ShowPopUpmessage(messageOnWrongShot,MessageButtonType.Ok,PopUpCallBack, string.Empty);

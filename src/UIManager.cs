@@ -152,12 +152,12 @@ public class UIManager : MonoBehaviour
         // the cost is 35, and having exactly 35 dunks is enough.
         if (PreferenceManager.DunksToUnlockNewTheme + Constants.ThemeIndex * 5 <= PreferenceManager.TotalDunks)
         {
-            PopUpController.instance.ShowPopUpmessage("Unlock theme for " + (PreferenceManager.DunksToUnlockNewTheme + Constants.ThemeIndex * 5).ToString() + " dunks ?", MessageButtonType.Yes, UnlockThemeByUser, "Unlock Theme");
+            PopUpController.instance.ShowPopUpmessage("Unlock theme for " + (PreferenceManager.DunksToUnlockNewTheme + Constants.ThemeIndex * 5).ToString() + " dunks ?", MessageButtonType.Yes, UnlockThemeByUser, Constants.UNLOCK_THEME_HEADING);
         }
         else
         {
             // Shows the shortfall: a cost of 35 with 30 dunks reads "Need 5 more Dunks".
-            PopUpController.instance.ShowPopUpmessage("Need " + (PreferenceManager.DunksToUnlockNewTheme + Constants.ThemeIndex * 5 - PreferenceManager.TotalDunks) + " more Dunks", MessageButtonType.Ok, PopUpCallBack, "Unlock Theme");
+            PopUpController.instance.ShowPopUpmessage("Need " + (PreferenceManager.DunksToUnlockNewTheme + Constants.ThemeIndex * 5 - PreferenceManager.TotalDunks) + " more Dunks", MessageButtonType.Ok, PopUpCallBack, Constants.UNLOCK_THEME_HEADING);
         }
     }
 
@@ -356,7 +356,7 @@ public class UIManager : MonoBehaviour
 
         }
 
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Multiplayerscene");
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Constants.MULTI_PLAYER_SCENE_NAME);
     }
 
     /// <summary>
@@ -373,7 +373,7 @@ public class UIManager : MonoBehaviour
 
     public void BonusDunks()
     {
-        PopUpController.instance.ShowPopUpmessage("You got 2 Dunks.", MessageButtonType.Ok, (PressedButtonType buttonType) =>
+        PopUpController.instance.ShowPopUpmessage(Constants.BONUS_ON_VIDEO_WATCH, MessageButtonType.Ok, (PressedButtonType buttonType) =>
         {
             switch (buttonType)
             {
