@@ -63,13 +63,13 @@ public class BallController : MonoBehaviour {
 		secondsIncreasePerHit=2;
 		ballCurSelected = null;
 		SettingsAfterRestartPressed();
-		TimePassed = 3.0f;
+		TimePassed = Constants.TIME_TO_COME_BACK;
 		// Paired with the unsubscribe in OnDisable, so re-enabling never adds a second handler.
 		UIManager.onRestartPressed+=SetActiveFireOnBall;
 	}
 	void SettingsAfterRestartPressed(){
 		BackBall = true;
-		GetComponent<SphereCollider>().radius = 0.1f;
+		GetComponent<SphereCollider>().radius = Constants.BALL_COLLIDER_DEFAULT_SIZE;
 		timePassed = 0;
 		countForLives=3;
 		ShootCount = 0;
@@ -130,7 +130,7 @@ public class BallController : MonoBehaviour {
 		// restored when the ball returns.
 		if (coll.transform.tag==Constants.BALL_PORT_TARGET_TAG && shouldTrigger )
 		{
-			GetComponent<SphereCollider>().radius = 0.07f;
+			GetComponent<SphereCollider>().radius = Constants.BALL_COLLIDER_REDUCED_SIZE;
 			if(!PreferenceManager.IsGameInMuteMode){
 				SoundManager.instance.PlayBallBounceSound();
 			}
@@ -258,7 +258,7 @@ public class BallController : MonoBehaviour {
 		{
 			GetComponent<Rigidbody>().AddForce(Vector3.zero);	
 			if(!shouldTrigger){
-				GetComponent<SphereCollider>().radius = 0.1f;
+				GetComponent<SphereCollider>().radius = Constants.BALL_COLLIDER_DEFAULT_SIZE;
 			}
 			shouldTrigger = true;
 			transform.position = Vector3.Lerp(transform.position, initialPosition, 0.1f);
@@ -324,7 +324,7 @@ public class BallController : MonoBehaviour {
 		transform.position=initialPosition;
 		if(isInAir){
 			shouldTrigger = true;
-			GetComponent<SphereCollider>().radius = 0.1f;
+			GetComponent<SphereCollider>().radius = Constants.BALL_COLLIDER_DEFAULT_SIZE;
 		isInAir = false;
 		completedShootCount ++;
 		}
@@ -372,8 +372,8 @@ public class BallController : MonoBehaviour {
 				 // Converts the pixel drag to an impulse. For a drag of (100, 480): x = -100/640 =
 				 // -0.156, and y = 32*480/960 = 16, clamped to 2.8. Lift is 1.6 for any drag up to
 				 // 48 px and 2.8 from 84 px up.
-				 float x= finalDir.x/640.0f;
-				 float y=32*direction.y/960.0f;
+				 float x= finalDir.x/Constants.DEFALUT_SCREEN_WIDTH;
+				 float y=32*direction.y/Constants.DEFAULT_SCREEN_HEIGHT;
 				 y=Mathf.Clamp(y,1.6f,2.8f);
 				 Vector3 fx=new Vector3(x,y,finalDir.z);
 				ballType.GetComponent<Rigidbody>().AddForce(fx, ForceMode.Impulse);

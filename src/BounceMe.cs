@@ -135,9 +135,7 @@ public class BounceMe : MonoBehaviour {
 					}
 }
 					// Gives the ball 3 seconds of flight before it can be pulled back.
-					float time=3.0f;
-					
-					ballController.TimePassed = time;
+					ballController.TimePassed = Constants.TIME_TO_COME_BACK;
 					}
 					
 					}

@@ -519,8 +519,8 @@ public class GameManager : MonoBehaviour
         Constants.SecondPlayerTurnIndex = 0;
         scoreBoard.Score = 0;
         scoreBoard.OpponentScore = 0;
-        scoreBoard.Lives = 3;
-        scoreBoard.Time = 40;
+        scoreBoard.Lives = Constants.LIVES_FOR_ARCADE;
+        scoreBoard.Time = Constants.TIME_FOR_TIME_TRAIL;
         scoreBoard.Dunks = 0;
 
         Constants.IS_AI_OBJECT_CREATED = false;
@@ -534,8 +534,8 @@ public class GameManager : MonoBehaviour
         {
             scoreboardAI = new ScoreBoard(multiPlayerGameUiPanel.GetComponent<ScoreBoardManager>());
             scoreboardAI.OpponentScore = 0;
-            scoreboardAI.Lives = 3;
-            scoreboardAI.Time = 40;
+            scoreboardAI.Lives = Constants.LIVES_FOR_ARCADE;
+            scoreboardAI.Time = Constants.TIME_FOR_TIME_TRAIL;
             scoreboardAI.Dunks = 0;
         }
     }

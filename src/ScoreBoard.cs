@@ -14,8 +14,8 @@ public class ScoreBoard
     /// <summary>
     /// One row of five turn scores; valid indices are [0, 0..4].
     /// </summary>
-    int[,] scoreMatrix = new int[1, 5]; 
-    int[,] opponentScoreMatrix = new int[1, 5];
+    int[,] scoreMatrix = new int[Constants.ROWS_COUNT, Constants.COL_COUNT]; 
+    int[,] opponentScoreMatrix = new int[Constants.ROWS_COUNT, Constants.COL_COUNT];
 
     public class Wrapper<T>
     {
@@ -48,8 +48,8 @@ public class ScoreBoard
 
     public ScoreBoard(ScoreBoardManager scoreBoardUI)
     {
-        scoreMatrix = new int[1, 5];
-        opponentScoreMatrix = new int[1, 5];
+        scoreMatrix = new int[Constants.ROWS_COUNT, Constants.COL_COUNT];
+        opponentScoreMatrix = new int[Constants.ROWS_COUNT, Constants.COL_COUNT];
         // The UI must be assigned before ResetScoreInMultiplayer, which calls into it.
         this.ScoreBoardUI = scoreBoardUI;
         if (!Constants.singlePlayer)
@@ -121,7 +121,7 @@ public class ScoreBoard
             if (GameManager.CurrentGameType == GameType.ARCADE)
             {
                 lives = value;
-                if (Lives < 3)
+                if (Lives < Constants.LIVES_FOR_ARCADE)
                     ScoreBoardUI.BlinkingLiveText();
                 ScoreBoardUI.UpdateValues(this);
             }
