@@ -41,8 +41,7 @@ public class ArtificalIntelligence
 			SetEnumForBall (ballType.tag);
 			ballController = ballType.GetComponent<BallController> ();
 			ballController.ApplyForce (ballType, GetDirectionForMultiplayer ());
-			float delay = 2f;
-			ballController.TimePassed  = delay;
+			ballController.TimePassed  = 2f;
 		}
 	}
 	
@@ -68,8 +67,7 @@ public class ArtificalIntelligence
         ballController = ballType.GetComponent<BallController>();
         ballController.SeToInitialPosition();
         ballController.ApplyForce(ballType, direction);
-        float delay = 2f;
-        ballController.TimePassed = delay;
+        ballController.TimePassed = 2f;
     }
     
 	void SetEnumForBall (String tag)
@@ -130,23 +128,17 @@ public class ArtificalIntelligence
 		Vector2 dir;
 		switch (ballType.tag) {
 		case Constants.AI_BALL1_TAG:
-			int index = 0;
-			var position = new Vector3(randomLowerValues[0, index], 261);
-			dir = new Vector2 (position.x + OFFSET_IN_X, position.y);
-			dir.x *=(float)Screen.width / (float)Screen.height / 0.6666667f;
+			dir = new Vector2 (randomLowerValues[0, 0] + OFFSET_IN_X, 261);
+			dir.x *=(float)Screen.width / Screen.height / 0.6666667f;
 			return dir;
 		case Constants.AI_BALL2_TAG:
-			index = 1;
-			position = new Vector3(randomLowerValues[0, index], 261);
-			dir = new Vector2 (position.x + OFFSET_IN_X, position.y);
-			dir.x *=(float)Screen.width / (float)Screen.height / 0.6666667f;
+			dir = new Vector2 (randomLowerValues[0, 1] + OFFSET_IN_X, 261);
+			dir.x *=(float)Screen.width / Screen.height / 0.6666667f;
 			return dir;
               
 		case Constants.AI_BALL3_TAG:
-			index = 2;
-			position = new Vector3(randomLowerValues[0, index], 261);
-			dir = new Vector2 (position.x + OFFSET_IN_X, position.y);
-			dir.x *=(float)Screen.width / (float)Screen.height / 0.6666667f;
+			dir = new Vector2 (randomLowerValues[0, 2] + OFFSET_IN_X, 261);
+			dir.x *=(float)Screen.width / Screen.height / 0.6666667f;
 			return dir;
         default:
 			dir = new Vector2(GetValueFromRange(-40.2f,   -96.2f), UnityEngine.Random.Range(166f, 236f));

@@ -74,7 +74,7 @@ public class BallController : MonoBehaviour {
 		countForLives=3;
 		ShootCount = 0;
 		completedShootCount = 0;
-		transform.position = new Vector3(initialPosition.x, initialPosition.y, initialPosition.z);
+		transform.position = initialPosition;
 		isInAir = false;
 		isToDecrementLive = false;
 		GetComponent<Rigidbody>().isKinematic = true;

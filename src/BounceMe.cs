@@ -51,8 +51,7 @@ public class BounceMe : MonoBehaviour {
 		if(isTouched && timeDiff > 0.1f && diff.y > 1.0f){
 			isTouched = false;
 			ballController.ApplyForce(ballType, diff);
-			float time=2.0f;
-			ballController.TimePassed = time;
+			ballController.TimePassed = 2.0f;
 
 			touchOnBall = false;
 		}

@@ -12,7 +12,7 @@ public class ControlCameraAspectRatio : MonoBehaviour {
 		float ratio = 0.75f;
 		
 		// determine the game window's current aspect ratio
-		float windowaspect = (float)Screen.width / (float)Screen.height;
+		float windowaspect = (float)Screen.width / Screen.height;
 		
 		// current viewport height should be scaled by this amount
 		float normalizedheight = windowaspect / ratio;

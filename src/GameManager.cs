@@ -793,7 +793,6 @@ public class GameManager : MonoBehaviour
         }
         SoundManager.instance.PlayMessageSound(random);
         animator.gameObject.GetComponentInChildren<TextMesh>().text = textMessgaes[random];
-        animator.gameObject.GetComponentInChildren<TextMesh>().text = textMessgaes[random];
         StartCoroutine(ScaleDown(animator));
     }
 

@@ -221,7 +221,7 @@ public class UIManager : MonoBehaviour
     public void OnMoreGames()
     {
 
-        AdsHandler.GetInstance().ChartboostMoreAppsShow(); ;
+        AdsHandler.GetInstance().ChartboostMoreAppsShow();
     }
     /// <summary>
     /// Called when Arcade Mode is selected in LevelSelection Screen
