@@ -393,8 +393,8 @@ public class AdsHandler : MonoBehaviour
 
 	public void LoadInterstitial ()
 	{
-		AdRequest b = new AdRequest.Builder ().Build ();
-		interstitial.LoadAd (b);
+		AdRequest request = new AdRequest.Builder ().Build ();
+		interstitial.LoadAd (request);
 	  
 	}
 	

@@ -226,8 +226,8 @@ public class BallController : MonoBehaviour {
 				}
 				// Also adds the points to the first player's per-turn slot at FirstPlayerTurnIndex
 				// - 1.
-				int a = GameManager.GetInstance().scoreBoard.GetScore(0, Constants.FirstPlayerTurnIndex-1, ScoreBoard.playerType.FIRST_PLAYER);
-				GameManager.GetInstance ().scoreBoard.SetScore (0, Constants.FirstPlayerTurnIndex-1, a+Score, ScoreBoard.playerType.FIRST_PLAYER);
+				int turnScore = GameManager.GetInstance().scoreBoard.GetScore(0, Constants.FirstPlayerTurnIndex-1, ScoreBoard.playerType.FIRST_PLAYER);
+				GameManager.GetInstance ().scoreBoard.SetScore (0, Constants.FirstPlayerTurnIndex-1, turnScore+Score, ScoreBoard.playerType.FIRST_PLAYER);
 			}
 			
 		}

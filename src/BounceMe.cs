@@ -43,8 +43,8 @@ public class BounceMe : MonoBehaviour {
 	void TouchStationary()
 	{
 		Vector2 end = Input.mousePosition;
-		float end2 = Time.time;
-		float timeDiff = end2 - startTime;
+		float touchTime = Time.time;
+		float timeDiff = touchTime - startTime;
 		Vector2 diff = end  - touchStart;
 		// Shoots once the press has lasted over 0.1 s and moved more than 1 px upward. Clearing
 		// isTouched blocks a second shot from the same press.
